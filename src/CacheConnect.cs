@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
 namespace ESSConnect
 {
 
@@ -140,7 +139,7 @@ namespace ESSConnect
                 // Expiration is fixed at write time as now plus the enum value in seconds, e.g.
                 // ShortTerm_5Minutes stored at 10:00:00 expires at 10:05:00. NoExpiry (0) stores
                 // null instead.
-                var cacheItem = new CacheItem(value, expiration == CacheExpiryTime.NoExpiry ? null : (DateTime?)Microsoft.VisualBasic.Interaction.IIf(expiration == CacheExpiryTime.NoExpiry, null, DateTime.Now.AddSeconds((int)expiration)));
+                var cacheItem = new CacheItem(value, expiration == CacheExpiryTime.NoExpiry ? null : DateTime.Now.AddSeconds((int)expiration));
                 // Setting an existing key replaces its value and restarts its lifetime.
                 if (Cache.ContainsKey(key))
                     Cache[key] = cacheItem;
